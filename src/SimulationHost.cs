@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using NationalInstruments.TDM.Processing.MessageLibrary.MessageObjects;
 using NationalInstruments.TDM.Processing.NodeWorkerAdaptorInterface;
 
@@ -51,6 +52,15 @@ namespace NationalInstruments.TDM.Processing.NodeWorkerAdaptorDIAdem
         {
             SendToDIAdemorDbgView(resultprefix + message);
         }
+
+        public abstract string UploadResultFile(Guid correlationGuid, Guid envGuid, Guid subCorrelationGuid, string path, string properties,
+            string dataplugin, bool disableDefaultProperties, Dictionary<string, string> internalProperties, string workspace);
+
+        public abstract void CreateOrUpdateTag(string path, int type, string keywords, string properties, bool collectAggregates, string workspace);
+
+        public abstract string GetTagValues(string path, string workspace);
+
+        public abstract void UpdateTagTimestampedValue(string path, string timestampedValue, string workspace);
         /// <summary>
         /// Late-bound call because the logging object is only known as object; a missing
         /// LogfileWrite member makes InvokeMember throw rather than fall back to trace.

@@ -48,6 +48,37 @@ namespace NationalInstruments.TDM.Processing.NodeWorkerAdaptorDIAdem
 
     }
     #endregion
+
+    #region DIAdem Interface IVbsContext
+    // Interface: IVbsContext
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    [System.ComponentModel.Description("Context<Analysis Automation>")]
+    [ComVisible(true)]
+    public interface IVbsContext
+    {
+        /// <summary>
+        /// The members that every script context offers.
+        /// </summary>
+        EventObjects.IVbsDataLinksCollection DataLinks { get; }
+        IVbsJob Procedure { get; }
+        EventObjects.IVbsCurrDataProvider CurrDataProvider { get; }
+        string TempFolder { get; }
+        void LogError(string message);
+        void LogWarning(string message);
+        void LogResult(string message);
+        void RaiseError(int errNumber, string message);
+    }
+    #endregion
+
+    #region DIAdem Interface IVbsContextDF
+    // Interface: IVbsContextDF
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    [System.ComponentModel.Description("ContextDF<Analysis Automation>")]
+    [ComVisible(true)]
+    public interface IVbsContextDF
+    {
+    }
+    #endregion
 }
 
 namespace NationalInstruments.TDM.Processing.NodeWorkerAdaptorDIAdem.EventObjects
@@ -266,6 +297,43 @@ namespace NationalInstruments.TDM.Processing.NodeWorkerAdaptorDIAdem.EventObject
         /// </summary>
         string Item(int index);
         string[] GetAsArray();
+    }
+    #endregion
+
+    #region DIAdem Interface IVbsBatch
+    // Interface: IVbsBatch
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    [System.ComponentModel.Description("Batch<Analysis Automation>")]
+    [ComVisible(true)]
+    public interface IVbsBatch
+    {
+        string Id { get; }
+        IVbsArgumentCollection Arguments { get; }
+    }
+    #endregion
+
+    #region DIAdem Interface IVbsInitDeinitBatchContext
+    // Interface: IVbsInitDeinitBatchContext
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    [System.ComponentModel.Description("ContextBatch<Analysis Automation>")]
+    [ComVisible(true)]
+    public interface IVbsInitDeinitBatchContext
+    {
+        IVbsBatch Batch { get; set; }
+        void LogError(string message);
+        void LogInfo(string message);
+        void LogWarning(string message);
+    }
+    #endregion
+
+    #region DIAdem Interface IVbsMainFile
+    // Interface: IVbsMainFile
+    [InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+    [System.ComponentModel.Description("MainFile<Analysis Automation>")]
+    [ComVisible(true)]
+    public interface IVbsMainFile
+    {
+        string FileName { get; set; }
     }
     #endregion
 }

@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
-using NationalInstruments.TDM.ProcessingMessageLibrary;
+using NationalInstruments.TDM.Processing.MessageLibrary;
 using NationalInstruments.TDM.Processing.NodeWorkerAdaptorInterface;
 
 namespace NationalInstruments.TDM.Processing.NodeWorkerAdaptorDIAdem.EventObjects

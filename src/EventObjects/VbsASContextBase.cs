@@ -29,5 +29,11 @@ namespace NationalInstruments.TDM.Processing.NodeWorkerAdaptorDIAdem.EventObject
         /// here.
         /// </summary>
         public IVbsArgumentCollection DynamicArguments => VbsBatch.Arguments;
+
+        public IVbsTags Tags => new VbsTags(Host);
+
+        public AnalysisServer.IVbsTaskExecution TaskExecution => new AnalysisServer.VbsTaskExecution(VbsJob);
+
+        public IVbsFileService FileService => new VbsFileService(VbsJob, Host);
     }
 }

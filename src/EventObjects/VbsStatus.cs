@@ -22,17 +22,17 @@ namespace NationalInstruments.TDM.Processing.NodeWorkerAdaptorDIAdem.EventObject
         /// The cast requires the stored value to be a boxed bool; any other type throws
         /// InvalidCastException.
         /// </summary>
-        public bool On_Initialize_Succedded =>
-            _vbsBatchArguments.Exists("On_Initialize_Succedded")
-                ? (bool)_vbsBatchArguments["On_Initialize_Succedded"].Value
-                : throw new Exception(string.Format("{0} is not present in the collection.", "On_Initialize_Succedded"));
+        public bool On_Initialize_Success =>
+            _vbsBatchArguments.Exists("On_Initialize_Success")
+                ? (bool)_vbsBatchArguments["On_Initialize_Success"].Value
+                : throw new Exception(string.Format("{0} is not present in the collection.", "On_Initialize_Success"));
 
         /// <summary>
         /// Same rule as above; absent before the analysis phase has stored its result.
         /// </summary>
-        public bool On_Run_AnalysisProcedure_Succedded =>
-            _vbsBatchArguments.Exists("On_Run_AnalysisProcedure_Succedded")
-                ? (bool)_vbsBatchArguments["On_Run_AnalysisProcedure_Succedded"].Value
-                : throw new Exception(string.Format("{0} is not present in the collection.", "On_Run_AnalysisProcedure_Succedded"));
+        public bool On_Run_AnalysisProcedure_Success =>
+            _vbsBatchArguments.Exists("On_Run_AnalysisProcedure_Success")
+                ? (bool)_vbsBatchArguments["On_Run_AnalysisProcedure_Success"].Value
+                : throw new Exception(string.Format("{0} is not present in the collection.", "On_Run_AnalysisProcedure_Success"));
     }
 }

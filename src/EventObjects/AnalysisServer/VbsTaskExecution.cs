@@ -123,4 +123,106 @@ namespace NationalInstruments.TDM.Processing.NodeWorkerAdaptorDIAdem.EventObject
         }
     }
 
+    /// <summary>
+    /// Base of the TaskExecution infos
+    /// </summary>
+    [ComVisible(true)]
+    public abstract class VbsTaskExecutionInfo
+    {
+        protected VbsJob VbsJob;
+
+        /// <summary>
+        /// Reads the details from the job's internal properties on each access.
+        /// </summary>
+        protected VbsTaskExecutionInfo(VbsJob vbsJob)
+        {
+            VbsJob = vbsJob;
+        }
+
+        /// <summary>
+        /// Returns null when the job has no internal properties or the key is absent.
+        /// </summary>
+        protected string GetInternalProperty(string key)
+        {
+            string value = null;
+            VbsJob.JobInternalProperties?.TryGetValue(key, out value);
+            return value;
+        }
+    }
+
+    /// <summary>
+    /// TaskExecution Procedure
+    /// </summary>
+    [ComVisible(true)]
+    [ClassInterface(ClassInterfaceType.AutoDispatch)]
+    public class VbsProcedureInfo : VbsTaskExecutionInfo, IVbsProcedureInfo
+    {
+        public VbsProcedureInfo(VbsJob vbsJob) : base(vbsJob)
+        {
+        }
+
+        /// <summary>
+        /// Name of the Procedure
+        /// </summary>
+        public string Name
+        {
+            get { return GetInternalProperty("niasTaskExecutionProcedureName"); }
+        }
+
+        /// <summary>
+        /// Id of the Procedure
+        /// </summary>
+        public string Id
+        {
+            get { return GetInternalProperty("niasTaskExecutionProcedureId"); }
+        }
+    }
+
+    /// <summary>
+    /// TaskExecution Task
+    /// </summary>
+    [ComVisible(true)]
+    [ClassInterface(ClassInterfaceType.AutoDispatch)]
+    public class VbsTaskInfo : VbsTaskExecutionInfo, IVbsTaskInfo
+    {
+        public VbsTaskInfo(VbsJob vbsJob) : base(vbsJob)
+        {
+        }
+
+        /// <summary>
+        /// Name of the Task
+        /// </summary>
+        public string Name
+        {
+            get { return GetInternalProperty("niasTaskExecutionTaskName"); }
+        }
+
+        /// <summary>
+        /// Id of the Task
+        /// </summary>
+        public string Id
+        {
+            get { return GetInternalProperty("niasTaskExecutionTaskId"); }
+        }
+    }
+
+    /// <summary>
+    /// TaskExecution SubTask
+    /// </summary>
+    [ComVisible(true)]
+    [ClassInterface(ClassInterfaceType.AutoDispatch)]
+    public class VbsSubtaskInfo : VbsTaskExecutionInfo, IVbsSubtaskInfo
+    {
+        public VbsSubtaskInfo(VbsJob vbsJob) : base(vbsJob)
+        {
+        }
+
+        /// <summary>
+        /// Id of the SubTask
+        /// </summary>
+        public string Id
+        {
+            get { return GetInternalProperty("niasTaskExecutionSubtaskId"); }
+        }
+    }
 }

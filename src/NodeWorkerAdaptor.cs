@@ -85,7 +85,9 @@ namespace NationalInstruments.TDM.Processing.NodeWorkerAdaptorDIAdem
         {
             KeepStep(correlationGuid, envGuid, subCorrelationGuid, batch, job);
             Stopwatch duration = Stopwatch.StartNew();
-            _eventProvider.EventWriteJobStarted(correlationGuid, envGuid, ToGuid(batch?.Id), ToGuid(job.Id), GetEventName(batch, job));
+            Guid batchId = ToGuid(batch?.Id);
+            Guid jobId = ToGuid(job.Id);
+            _eventProvider.EventWriteJobStarted(correlationGuid, envGuid, batchId, jobId, GetEventName(batch, job));
 
             string scriptFile = GetTargetFile(job, workEnv);
             string error = RunScriptFunction(scriptFile, "On_Initialize",
@@ -109,14 +111,14 @@ namespace NationalInstruments.TDM.Processing.NodeWorkerAdaptorDIAdem
 
             if (error == null)
             {
-                _eventProvider.EventWriteJobSuceeded(correlationGuid, envGuid, ToGuid(batch?.Id), ToGuid(job.Id), (float)duration.Elapsed.TotalMilliseconds);
+                _eventProvider.EventWriteJobSuceeded(correlationGuid, envGuid, batchId, jobId, (float)duration.Elapsed.TotalMilliseconds);
                 _host.LogAdaptorInfo(correlationGuid, envGuid, subCorrelationGuid,
                     $"Job \"{GetEventName(batch, job)}\" succeeded in {duration.ElapsedMilliseconds} ms.");
                 return;
             }
 
             _host.LogAdaptorError(correlationGuid, envGuid, subCorrelationGuid, error);
-            _eventProvider.EventWriteJobError(correlationGuid, envGuid, ToGuid(batch?.Id), ToGuid(job.Id), error);
+            _eventProvider.EventWriteJobError(correlationGuid, envGuid, batchId, jobId, error);
             throw new Exception(error);
         }
 

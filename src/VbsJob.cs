@@ -117,11 +117,9 @@ namespace NationalInstruments.TDM.Processing.NodeWorkerAdaptorDIAdem
         /// <param name="description">The description.</param>
         public void SetError(int number, string description)
         {
-            // Errors accumulate rather than replace: numbers are summed and descriptions
-            // concatenated with no separator. For example, SetError(3, "a") then SetError(-3, "b")
-            // leaves number 0 and description "ab".
-            _errNumber += number;
-            _errDescription += description;
+            // A later error replaces an earlier one.
+            _errNumber = number;
+            _errDescription = description;
         }
 
         /// <summary>
@@ -130,8 +128,7 @@ namespace NationalInstruments.TDM.Processing.NodeWorkerAdaptorDIAdem
         /// <returns>High if the Processing Event has an error, otherwise false.</returns>
         public bool HasErrors()
         {
-            // Only the summed number decides this, so a description set with number 0, or numbers
-            // that cancel out, reports no error.
+            // Only the number decides this, so a description set with number 0 reports no error.
             return _errNumber != 0;
         }
 

@@ -179,16 +179,16 @@ namespace Tests
         }
 
         [Fact]
-        public void ErrorsAddUpAndRaiseErrorStoresItBeforeThrowing()
+        public void LaterErrorReplacesEarlierAndRaiseErrorStoresItBeforeThrowing()
         {
             JobRun run = new JobRun();
             VbsContext context = run.Context();
 
             run.Capture(() => context.LogError("a"));
-            Assert.Throws<COMException>(() => context.RaiseError(2, "b"));
+            Assert.Throws<COMException>(() => context.RaiseError(-1, "b"));
 
             Assert.True(context.HasErrors());
-            Assert.Equal("ab", context.GetErrorDescription());
+            Assert.Equal("b", context.GetErrorDescription());
         }
 
         [Fact]

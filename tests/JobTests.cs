@@ -44,7 +44,11 @@ namespace Tests
         {
             JobRun run = new JobRun();
             bool[] status = null;
-            run.Script.Run = context => context.RaiseError(5, "bad data");
+            run.Script.Run = context =>
+            {
+                context.LogError("no input");
+                context.RaiseError(5, "bad data");
+            };
             run.Script.Finalize = context => status = new bool[] { context.Status.On_Initialize_Success, context.Status.On_Run_AnalysisProcedure_Success };
 
             Assert.Equal("bad data", run.Execute().Message);

@@ -67,11 +67,10 @@ namespace NationalInstruments.TDM.Processing.NodeWorkerAdaptorDIAdem
         /// </summary>
         private void SendToDIAdemorDbgView(string message)
         {
-            object odamtocmd = GetDIAdemToCMD();
-            if (odamtocmd != null)
+            object diAdemToCmd = GetDIAdemToCMD();
+            if (diAdemToCmd != null)
             {
-                Type t = odamtocmd.GetType();
-                t.InvokeMember("LogfileWrite", System.Reflection.BindingFlags.InvokeMethod, null, odamtocmd, new object[] { message }, null, null, null);
+                diAdemToCmd.GetType().InvokeMember("LogfileWrite", System.Reflection.BindingFlags.InvokeMethod, null, diAdemToCmd, new object[] { message });
             }
             else
                 System.Diagnostics.Trace.WriteLine(message);

@@ -98,16 +98,14 @@ namespace NationalInstruments.TDM.Processing.NodeWorkerAdaptorDIAdem.EventObject
                             // for example, with three items valid indices are 1 to 3.
                             if (index > 0 && index <= _arguments.DataItems.Count)
                             {
+                                // Position follows the enumeration order of DataItems, so it
+                                // is only meaningful while that order stays fixed.
+                                var argumentItem = _arguments.DataItems.ElementAt(index - 1);
+                                // A positional entry with a null value is reported as missing
+                                // rather than wrapped.
+                                if (argumentItem.Value != null)
                                 {
-                                    // Position follows the enumeration order of DataItems, so it
-                                    // is only meaningful while that order stays fixed.
-                                    var argumentItem = _arguments.DataItems.ElementAt(index - 1);
-                                    // A positional entry with a null value is reported as missing
-                                    // rather than wrapped.
-                                    if (argumentItem.Value != null)
-                                    {
-                                        return CreateItemWrapper(argumentItem.Key, argumentItem.Value);
-                                    }
+                                    return CreateItemWrapper(argumentItem.Key, argumentItem.Value);
                                 }
                             }
                         }

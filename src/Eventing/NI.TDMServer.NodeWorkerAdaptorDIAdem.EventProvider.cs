@@ -45,7 +45,7 @@ namespace NationalInstruments.TDM.Processing.NodeWorkerAdaptorDIAdem.Eventing
             GC.SuppressFinalize(this);
         }
         /// <summary>
-        /// These task GUIDs are not referenced in the shown methods; descriptors use the integer
+        /// These task GUIDs are not referenced in this class; descriptors use the integer
         /// task numbers instead.
         /// </summary>
         private System.Guid RunJobTaskId = new Guid("{9f45fbe0-a788-496c-a15e-1f6399935527}");
